@@ -27,7 +27,7 @@ public static class Program {
 		var vision = enemy.AddComponent<EnemyVision>();
 		vision.tank = vision.rocketspawn = enemy;	// no child objects here: the rocket leaves from the tank
 		olum = new GameObject("Olum").AddComponent<Olum>();
-		foreach (var f in typeof(Olum).GetFields().Where(f => f.FieldType == typeof(GameObject))) f.SetValue(olum, new GameObject(f.Name));
+		foreach (var f in typeof(Olum).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.Name != "tank")) f.SetValue(olum, new GameObject(f.Name));
 		olum.tank = player;
 		olum.butonmenu.SetActive(false);
 		olum.yazi.SetActive(false);

@@ -19,8 +19,9 @@ public class JobTests {
 	[InlineData(60, 1.5f, false)]
 	public void EachBandSetsPitchAndAlertTurnsClosesInAndDrawsTheSightLine(float distance, float pitch, bool alert) {
 		Setup(distance, false);
-		Run(1);
 		var audio = enemy.audio;
+		audio.pitch = 0;
+		Run(1);
 		var clip = audio.clip;
 		Run(9);
 		var at = enemy.transform.position;
